@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace PixelEngine
+{
+    /// <summary>
+    /// Achievements over Unity's active social platform.
+    /// </summary>
+    public class UnitySocial : IAchievementInterface
+    {
+        public bool Authenticated { get; private set; }
+
+        public void Initialize()
+        {
+            Social.localUser.Authenticate(ok => Authenticated = ok);
+        }
+
+        public void AwardAchievement(string name)
+        {
+            Social.ReportProgress(name, 100.0, ok => { });
+        }
+    }
+}
