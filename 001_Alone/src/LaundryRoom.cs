@@ -8,9 +8,9 @@ namespace Alone
 		public LaundryRoom()
 			: base("HouseFront", 2, 1, "LaundryRoom")
 		{
-			// The floor is 19 scaled pixels above StartY; FloorMid and FloorFront used below are
+			// The floor is 19 scaled pixels below StartY; FloorMid and FloorFront used below are
 			// assumed to follow from it, so set it first.
-			Floor = StartY - PixGame.PixelScale * 19.0f;
+			Floor = StartY + PixGame.PixelScale * 19.0f;
 
 			Detergent detergent = new Detergent();
 			detergent.X = StartX + PixGame.PixelScale * 5;

@@ -230,8 +230,8 @@ namespace Alone
         public BackRoomBasement() : base("HouseFront", 3, 1, "BackRoomBasement")
         {
             AddLeftExit();
-            // Raises the floor 19 scaled pixels above the room start for the basement level.
-            Floor = StartY - PixGame.PixelScale * 19;
+            // Puts the floor 19 scaled pixels below the room start for the basement level.
+            Floor = StartY + PixGame.PixelScale * 19;
             EndMoveX = StartX + PixGame.PixelScale * 55;
 
             StairsUp = new StairsUp();

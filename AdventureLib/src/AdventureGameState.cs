@@ -128,6 +128,7 @@ namespace AdventureLib
 
         public override void Update(float secondsElapsed)
         {
+            FrameCamera();
             foreach (PixScene scene in zones.Values) scene.Update(secondsElapsed);
             foreach (Room room in rooms) room.Update(secondsElapsed);
 
@@ -139,7 +140,6 @@ namespace AdventureLib
                 left.Stop();
                 CurrentRoom.Start();
             }
-            FrameCamera();
             if (Element != null) Element.Update(secondsElapsed);
         }
 

@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+using System.Reflection;
+using AdventureLib;
+using PixelEngine;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Alone.Tests
+{
+    /// <summary>
+    /// Runs the game as the host program does: AloneUnityHost's Start, then frames of 1/60 s with keys held, reading the
+    /// text drawn.
+    /// </summary>
+    public class GameHarness
+    {
+        public AloneUnityHost Host { get; private set; }
+        public List<string> Seen { get; private set; }
+
+        public GameHarness(bool skipIntro = true)
+        {
+            Kitten.Targets.Clear();
+            AloneRoom.OverallLightLevel = AloneRoom.DesiredLightLevel = 1;
+            PixGameBase.SuppressDepthSort = false;
+            AppStore.AchievementInterface = null;
+            Time.deltaTime = 1 / 60f;
+            Seen = new List<string>();
+
+            Host = new AloneUnityHost();
+            typeof(AloneUnityHost).GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Host, null);
+            if (skipIntro) Press(KeyCode.Space);
+        }
+
+        public static int Scale { get { return PixGame.PixelScale; } }
+        public InGame World { get { return InGame.Instance; } }
+        public AlonePlayer Player { get { return InGame.Instance.Player; } }
+        public string Screen { get { return string.Join("\n", GUI.Labels); } }
+
+        /// <summary>Runs frames with the keys held; every screen text seen is kept in Seen.</summary>
+        public string Run(int frames, params KeyCode[] keys)
+        {
+            for (int frame = 0; frame < frames; ++frame)
+            {
+                Input.SetKeys(keys);
+                Host.Update();
+                GUI.Clear();
+                Host.OnGUI();
+                foreach (string label in GUI.Labels)
+                {
+                    if (!Seen.Contains(label)) Seen.Add(label);
+                }
+            }
+            return Screen;
+        }
+
+        public string Press(KeyCode key)
+        {
+            Run(1, key);
+            return Run(1);
+        }
+
+        public bool SawText(string text)
+        {
+            return Seen.Exists(label => label.Contains(text));
+        }
+
+        public T Room<T>() where T : Room
+        {
+            return (T)World.GetRoom(typeof(T).Name);
+        }
+
+        /// <summary>Puts the player in the room with her left at x game pixels and her feet on the middle floor line.</summary>
+        public void PutPlayer(Room room, float x)
+        {
+            Player.Room = room;
+            Player.X = room.StartX + x * Scale;
+            Player.Y = room.FloorMid - Player.Height;
+            Run(1);
+        }
+
+        public void PutPlayerAt(RoomObject target)
+        {
+            PutPlayer(target.Room, (target.MidX - target.Room.StartX - Player.Width / 2) / Scale);
+        }
+
+        public T Find<T>(Room room) where T : RoomObject
+        {
+            foreach (PixObject obj in room.Scene.Objects)
+            {
+                if (obj is T && ((T)obj).Room == room) return (T)obj;
+            }
+            return null;
+        }
+
+        public void Hand(InventoryItem item)
+        {
+            if (item.Room != null) item.Pickup(Player);
+            Player.Item = item;
+        }
+    }
+}
