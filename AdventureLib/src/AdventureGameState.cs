@@ -129,7 +129,13 @@ namespace AdventureLib
         public override void Update(float secondsElapsed)
         {
             FrameCamera();
-            foreach (PixScene scene in zones.Values) scene.Update(secondsElapsed);
+            // One list of all zones' objects, so that an object that goes into another zone this frame runs once.
+            List<PixObject> objects = new List<PixObject>();
+            foreach (PixScene scene in zones.Values) objects.AddRange(scene.Objects);
+            foreach (PixObject obj in objects)
+            {
+                if (obj.Scene.Objects.Contains(obj)) obj.Update(secondsElapsed);
+            }
             foreach (Room room in rooms) room.Update(secondsElapsed);
 
             if (Player.Room != CurrentRoom)

@@ -2,14 +2,15 @@ using System;
 using System.Linq;
 using Xunit;
 using Xunit.Abstractions;
+using UnityEngine;
 namespace Alone.Tests {
 public class DebugTests {
   ITestOutputHelper o; public DebugTests(ITestOutputHelper o) { this.o = o; }
   [Fact] public void Dbg() {
     GameHarness game = new GameHarness();
-    game.PutPlayerAt(game.Find<Bed>(game.Room<Bedroom>()));
-    typeof(StartTests).GetMethod("QuietTheHouse", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Static).Invoke(null, new object[]{game});
-    game.Press(UnityEngine.KeyCode.Space);
-    for (int i = 0; i < 40; i++) { game.Run(100); o.WriteLine(i + ": " + game.World.InCredits + " " + game.World.FadeLevel + " objs=" + string.Join(",", game.World.Scene.Objects.Select(x => x.GetType().Name)) + " | " + game.Screen.Replace("\n"," / ")); }
+    var door = game.Find<StairsDown>(game.Room<BackRoomFront>());
+    game.PutPlayerAt(door);
+    o.WriteLine(door.GetType().Name + " " + door.BoundingBox + " target " + door.TargetDoor?.BoundingBox + " player " + game.Player.BoundingBox + " | " + game.Screen);
+    o.WriteLine(game.Press(KeyCode.Space) + " room " + game.Player.Room.GetType().Name + " " + game.Player.BoundingBox);
   }
 }}

@@ -70,12 +70,12 @@ namespace Alone.Tests
             return (T)World.GetRoom(typeof(T).Name);
         }
 
-        /// <summary>Puts the player in the room with her left at x game pixels and her feet on the middle floor line.</summary>
+        /// <summary>Puts the player in the room with her left at x game pixels and her feet on the front floor line.</summary>
         public void PutPlayer(Room room, float x)
         {
             Player.Room = room;
             Player.X = room.StartX + x * Scale;
-            Player.Y = room.FloorMid - Player.Height;
+            Player.Y = room.FloorFront - Player.Height;
             Run(1);
         }
 
