@@ -8,9 +8,13 @@ public class DebugTests {
   ITestOutputHelper o; public DebugTests(ITestOutputHelper o) { this.o = o; }
   [Fact] public void Dbg() {
     GameHarness game = new GameHarness();
-    var door = game.Find<StairsDown>(game.Room<BackRoomFront>());
-    game.PutPlayerAt(door);
-    o.WriteLine(door.GetType().Name + " " + door.BoundingBox + " target " + door.TargetDoor?.BoundingBox + " player " + game.Player.BoundingBox + " | " + game.Screen);
-    o.WriteLine(game.Press(KeyCode.Space) + " room " + game.Player.Room.GetType().Name + " " + game.Player.BoundingBox);
+    DiningRoom dining = game.Room<DiningRoom>();
+    Cupboard cupboard = game.Find<Cupboard>(dining);
+    game.Hand(new Steak());
+    game.PutPlayerAt(cupboard);
+    o.WriteLine("A " + game.Screen.Replace("\n"," / ") + " p=" + game.Player.BoundingBox + " c=" + cupboard.BoundingBox + " v=" + cupboard.Item.BoundingBox);
+    game.Press(KeyCode.X);
+    o.WriteLine("B " + game.Screen.Replace("\n"," / ") + " item=" + game.Player.Item);
+    foreach (var ob in game.World.Scene.Objects.OfType<AdventureLib.InventoryItem>()) o.WriteLine(ob.GetType().Name + " " + ob.BoundingBox + " room " + ob.Room?.GetType().Name + " cont " + ob.Container);
   }
 }}

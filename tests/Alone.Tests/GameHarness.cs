@@ -70,18 +70,22 @@ namespace Alone.Tests
             return (T)World.GetRoom(typeof(T).Name);
         }
 
-        /// <summary>Puts the player in the room with her left at x game pixels and her feet on the front floor line.</summary>
-        public void PutPlayer(Room room, float x)
+        /// <summary>Puts the player in the room with her left at x game pixels and her feet at the given line (the
+        /// middle floor line by default).</summary>
+        public void PutPlayer(Room room, float x, float? feet = null)
         {
             Player.Room = room;
             Player.X = room.StartX + x * Scale;
-            Player.Y = room.FloorFront - Player.Height;
+            Player.Y = (feet ?? room.FloorMid) - Player.Height;
             Run(1);
         }
 
+        /// <summary>Puts the player over the object, her feet on the floor band as near its bottom as they go.</summary>
         public void PutPlayerAt(RoomObject target)
         {
-            PutPlayer(target.Room, (target.MidX - target.Room.StartX - Player.Width / 2) / Scale);
+            Room room = target.Room;
+            float feet = System.Math.Clamp(target.Y + target.Height, room.FloorBack, room.FloorFront);
+            PutPlayer(room, (target.MidX - room.StartX - Player.Width / 2) / Scale, feet);
         }
 
         public T Find<T>(Room room) where T : RoomObject

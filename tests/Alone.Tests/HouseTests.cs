@@ -103,7 +103,7 @@ namespace Alone.Tests
             Assert.Contains("Space: Use Door Control", game.Screen);
             game.Press(KeyCode.Space);
             Assert.True(garage.GarageDoor.Open);
-            game.Run(100, KeyCode.LeftArrow);
+            game.Run(100, KeyCode.LeftArrow, KeyCode.DownArrow);
             Assert.IsType<Backyard>(game.Player.Room);
             game.Run(400, KeyCode.LeftArrow);
             Assert.IsType<BackRoomBack>(game.Player.Room);
