@@ -106,7 +106,7 @@ namespace AdventureLib
             return item != null && item.CanPickup();
         }
 
-        /// <summary>The overlapping entity of her scene that passes the test, highest CollisionPriority first; an item
+        /// <summary>The overlapping entity of her scene that passes the test, highest CollisionPriority first, then the one in front; an item
         /// in a closed container is out of reach.</summary>
         private InteractableEntity FindFocus(Func<InteractableEntity, bool> test)
         {
@@ -118,7 +118,8 @@ namespace AdventureLib
                 InventoryItem item = entity as InventoryItem;
                 if (item != null && item.Container != null && !item.Container.Open) continue;
                 if (!BoundingBox.Intersects(entity.BoundingBox) || !test(entity)) continue;
-                if (best == null || entity.CollisionPriority > best.CollisionPriority) best = entity;
+                if (best == null || entity.CollisionPriority > best.CollisionPriority
+                    || (entity.CollisionPriority == best.CollisionPriority && entity.Depth < best.Depth)) best = entity;
             }
             return best;
         }

@@ -39,9 +39,10 @@ namespace Alone.Tests
             Assert.Contains("Thanks, honey!\nGo on upstairs if you like.", game.Screen);
             Assert.False(table.Item.CollisionEnabled);
             Assert.DoesNotContain("Pick up Wine", game.Screen);
-            Assert.Null(MomMeditating.Instance == null ? null : MomMeditating.Instance.Room);
+            Assert.Contains(Mom.Instance, game.World.Scene.Objects);
 
             game.PutPlayer(game.Room<DiningRoom>(), 60);
+            Assert.DoesNotContain(Mom.Instance, game.World.Scene.Objects);
             Assert.IsType<BedroomParents>(MomMeditating.Instance.Room);
             Assert.True(PhoneDock.Instance.Docked && PhoneDock.Instance.MusicOn);
         }
