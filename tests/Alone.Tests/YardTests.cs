@@ -105,5 +105,22 @@ namespace Alone.Tests
             Assert.Same(carItem, game.Player.Item);
             Assert.False(game.Player.ControllingCar);
         }
+
+        [Fact]
+        public void CarCrossesIntoTheNextRoomAndTheCameraFollowsIt()
+        {
+            GameHarness game = new GameHarness();
+            Kitchen kitchen = game.Room<Kitchen>();
+            RCCarAsItem carItem = (RCCarAsItem)game.Find<Cupboard>(game.Room<BedroomBrother>()).Item;
+            game.Hand(carItem);
+            game.PutPlayer(kitchen, 10);
+            game.Press(KeyCode.X);
+            game.Press(KeyCode.Space);
+
+            game.Run(120, KeyCode.LeftArrow);
+            Assert.IsType<LivingRoom>(game.World.CameraFocusEntity.Room);
+            Assert.Same(kitchen, game.Player.Room);
+            Assert.Equal((int)game.Room<LivingRoom>().StartX, PixGame.Instance.CameraX);
+        }
     }
 }
