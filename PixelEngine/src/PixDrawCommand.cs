@@ -13,6 +13,5 @@ namespace PixelEngine
         public string Text;
         public PixColor Color;
         public bool Flip;
-        public float Depth;
     }
 }

@@ -37,6 +37,14 @@ namespace PixelEngine
             }
         }
 
+        /// <summary>
+        /// The tint it is drawn with; subclasses may darken it.
+        /// </summary>
+        protected virtual PixColor DrawColor
+        {
+            get { return Color; }
+        }
+
         public virtual float Width
         {
             get { return Image == null ? 0 : Image.TextureWidth * Scale; }
@@ -72,7 +80,7 @@ namespace PixelEngine
         {
             if (Image != null)
             {
-                (Scene ?? PixGame.Instance.Scene).DrawImage(Image, X, Y, Depth, null, Color, Scale, false);
+                (Scene ?? PixGame.Instance.Scene).DrawImage(Image, X, Y, Depth, null, DrawColor, Scale, false);
             }
         }
     }

@@ -19,14 +19,6 @@ namespace PixelEngine
 
         public bool SimpleDraw { get; set; }
 
-        /// <summary>
-        /// The tint the entity is drawn with; subclasses may darken it.
-        /// </summary>
-        protected virtual PixColor DrawColor
-        {
-            get { return Color; }
-        }
-
         public override float Width
         {
             get { return Animation == null ? base.Width : Animation.FrameWidth * Scale; }
@@ -45,16 +37,14 @@ namespace PixelEngine
 
         public override void Draw()
         {
-            PixScene scene = Scene ?? PixGame.Instance.Scene;
-            if (Animation != null)
+            if (Animation == null)
             {
-                bool flip = Animation.CurrentSequence != null && Animation.CurrentSequence.Mirrored;
-                scene.DrawImage(Image ?? Animation.SpriteSheetImage, X, Y, Depth, Animation.GetSourceRectangle(), DrawColor, Scale, flip);
+                base.Draw();
+                return;
             }
-            else if (Image != null)
-            {
-                scene.DrawImage(Image, X, Y, Depth, null, DrawColor, Scale, false);
-            }
+            bool flip = Animation.CurrentSequence != null && Animation.CurrentSequence.Mirrored;
+            (Scene ?? PixGame.Instance.Scene).DrawImage(Image ?? Animation.SpriteSheetImage, X, Y, Depth,
+                Animation.GetSourceRectangle(), DrawColor, Scale, flip);
         }
     }
 }

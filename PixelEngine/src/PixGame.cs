@@ -135,7 +135,7 @@ namespace PixelEngine
                 volume = volume
             };
             source.Play();
-            return new PixSoundInstance(name, source);
+            return new PixSoundInstance(source);
         }
     }
 }

@@ -49,13 +49,5 @@ namespace PixelEngine
         {
             return keys && pressed.Count > 0;
         }
-
-        /// <summary>
-        /// Presses an input for this frame, as a touch button does.
-        /// </summary>
-        public void Press(string input)
-        {
-            pressed.Add(input);
-        }
     }
 }

@@ -29,11 +29,6 @@ namespace PixelEngine
             this.maxParticles = maxParticles;
         }
 
-        public int Count
-        {
-            get { return particles.Count; }
-        }
-
         public void AddParticleType(string name, SimplePhysicsParticle particle)
         {
             types[name] = particle;

@@ -140,8 +140,7 @@ namespace PixelEngine
                     (int)(from.Width * scale), (int)(from.Height * scale)),
                 Source = source,
                 Color = color,
-                Flip = flip,
-                Depth = depth
+                Flip = flip
             });
         }
 
@@ -150,7 +149,7 @@ namespace PixelEngine
         /// </summary>
         public void DrawImageAbsolute(PixImage image, float depth, ref Rectangle destination, PixColor color)
         {
-            Add(new PixDrawCommand { Image = image, Destination = destination, Color = color, Depth = depth });
+            Add(new PixDrawCommand { Image = image, Destination = destination, Color = color });
         }
 
         public void DrawText(string text, float x, float y, float depth, PixColor color)
@@ -164,8 +163,7 @@ namespace PixelEngine
             {
                 Text = text,
                 Destination = new Rectangle((int)x, (int)y, (int)PixText.MeasureWidth(text), (int)PixText.MeasureHeight(text)),
-                Color = color,
-                Depth = depth
+                Color = color
             });
         }
 

@@ -9,22 +9,9 @@ namespace PixelEngine
     {
         private AudioSource source;
 
-        public PixSoundInstance(string name, AudioSource source)
+        public PixSoundInstance(AudioSource source)
         {
-            Name = name;
             this.source = source;
-        }
-
-        public string Name { get; private set; }
-
-        public bool IsPlaying
-        {
-            get { return source.isPlaying; }
-        }
-
-        public float Volume
-        {
-            get { return source.volume; }
         }
 
         public void Stop()

@@ -7,11 +7,9 @@ namespace PixelEngine
     /// </summary>
     public class UnitySocial : IAchievementInterface
     {
-        public bool Authenticated { get; private set; }
-
         public void Initialize()
         {
-            Social.localUser.Authenticate(ok => Authenticated = ok);
+            Social.localUser.Authenticate(ok => { });
         }
 
         public void AwardAchievement(string name)
