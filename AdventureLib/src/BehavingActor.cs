@@ -116,8 +116,14 @@ namespace AdventureLib
             if (active) Behave(secondsElapsed);
         }
 
+        /// <summary>Walkers leave by the room's exits.</summary>
+        protected override bool HasWayOut(bool right)
+        {
+            return right ? Room.HasRightExit : Room.HasLeftExit;
+        }
+
         /// <summary>Feet stay between FloorBack and FloorFront when moving in depth; the sides are walls unless an exit
-        /// leads on, which it does once the walker's middle is past the side.</summary>
+        /// leads on.</summary>
         private void KeepInRoom()
         {
             if (Room == null) return;
@@ -125,21 +131,7 @@ namespace AdventureLib
             float bottom = Y + Height;
             if (DY < 0 && bottom < Room.FloorBack) Y = Room.FloorBack - Height;
             if (DY > 0 && bottom > Room.FloorFront) Y = Room.FloorFront - Height;
-
-            bool left = X < Room.StartMoveX;
-            bool right = X + Width > Room.EndMoveX;
-            if (!left && !right) return;
-
-            bool open = left ? Room.HasLeftExit : Room.HasRightExit;
-            Room next = open ? Game.FindAdjoiningRoom(Room, right) : null;
-            if (next == null)
-            {
-                X = left ? Room.StartMoveX : Room.EndMoveX - Width;
-            }
-            else if (left ? MidX < Room.StartX : MidX > Room.EndX)
-            {
-                Room = next;
-            }
+            CrossRooms();
         }
 
         private void Animate(float secondsElapsed)

@@ -89,9 +89,17 @@ namespace AdventureLib
             Y += DY * secondsElapsed;
         }
 
+        /// <summary>Whether the room lets this object out on that side: for objects that move by themselves, the
+        /// room's way out for objects at the height of their bottom.</summary>
+        protected virtual bool HasWayOut(bool right)
+        {
+            float bottom = Y + Height;
+            return right ? Room.HasObjectRight(bottom) : Room.HasObjectLeft(bottom);
+        }
+
         /// <summary>
-        /// For objects that move by themselves: past a side with a way out for objects they cross into the adjoining
-        /// room, otherwise they stop at the wall.
+        /// Past a side with a way out the object crosses into the adjoining room once its middle is past the side,
+        /// otherwise it stops at the wall.
         /// </summary>
         protected void CrossRooms()
         {
@@ -100,9 +108,7 @@ namespace AdventureLib
             bool right = X + Width > Room.EndMoveX;
             if (!left && !right) return;
 
-            float bottom = Y + Height;
-            bool open = left ? Room.HasObjectLeft(bottom) : Room.HasObjectRight(bottom);
-            Room next = open ? Game.FindAdjoiningRoom(Room, right) : null;
+            Room next = HasWayOut(right) ? Game.FindAdjoiningRoom(Room, right) : null;
             if (next == null)
             {
                 X = left ? Room.StartMoveX : Room.EndMoveX - Width;
