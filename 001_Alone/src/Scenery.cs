@@ -27,7 +27,13 @@ namespace Alone
 
         public override float Width
         {
-            get { return (count + (DrawStart ? 1 : 0) + (DrawEnd ? 1 : 0)) * Image.TextureWidth * Scale; }
+            get
+            {
+                int width = count * Image.TextureWidth;
+                if (DrawStart) width += startImage.TextureWidth;
+                if (DrawEnd) width += endImage.TextureWidth;
+                return width * Scale;
+            }
         }
 
         public Fence(string imageName, int count)
@@ -53,7 +59,7 @@ namespace Alone
         private float DrawPiece(PixImage image, float x)
         {
             Scene.DrawImage(image, x, Y, Depth, null, DrawColor, Scale, false);
-            return x + Image.TextureWidth * Scale;
+            return x + image.TextureWidth * Scale;
         }
     }
 
