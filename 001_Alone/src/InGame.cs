@@ -97,7 +97,8 @@ namespace Alone
             other.TargetDoor = one;
         }
 
-        private static T FindObject<T>(Room room) where T : RoomObject
+        /// <summary>The first object of that type in the room.</summary>
+        public static T FindObject<T>(Room room) where T : RoomObject
         {
             foreach (PixObject obj in room.Scene.Objects)
             {

@@ -21,7 +21,6 @@ namespace AdventureLib
         public string Zone { get; private set; }
         public PixScene Scene { get; private set; }
         public AdventureGameState Game { get; private set; }
-        public SimpleObject Backdrop { get; private set; }
 
         public float StartX { get; private set; }
         public float StartY { get; private set; }
@@ -67,9 +66,9 @@ namespace AdventureLib
             Game = AdventureGameState.Instance;
             Scene = Game.AddRoom(this);
 
-            Backdrop = new SimpleObject(backdropName);
-            Backdrop.Depth = 1;
-            AddObject(Backdrop, 0, EndY);
+            SimpleObject backdrop = new SimpleObject(backdropName);
+            backdrop.Depth = 1;
+            AddObject(backdrop, 0, EndY);
         }
 
         public void AddLeftExit() { leftExit = true; }

@@ -90,11 +90,7 @@ namespace Alone.Tests
 
         public T Find<T>(Room room) where T : RoomObject
         {
-            foreach (PixObject obj in room.Scene.Objects)
-            {
-                if (obj is T && ((T)obj).Room == room) return (T)obj;
-            }
-            return null;
+            return InGame.FindObject<T>(room);
         }
 
         public void Hand(InventoryItem item)
