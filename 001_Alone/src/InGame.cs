@@ -15,6 +15,7 @@ namespace Alone
         private BedroomParents bedroomParents;
         private bool momMoved = false;
         private PixText popup;
+        private bool gameOver = false;
 
         public static new InGame Instance { get; private set; }
 
@@ -155,6 +156,7 @@ namespace Alone
                 if (obj is ScrollingCredits || obj == popup) Scene.RemoveObject(obj);
             }
             PixGame.Instance.AddObject(CenteredText("Game Over"));
+            gameOver = true;
         }
 
         /// <summary>
@@ -163,7 +165,7 @@ namespace Alone
         /// </summary>
         public void ShowCreditInterrupt()
         {
-            if (!InCredits) return;
+            if (!InCredits || gameOver) return;
 
             if (!PixGame.Instance.PopupDialogs || Scene.Objects.Contains(popup))
             {

@@ -25,6 +25,7 @@ namespace Alone
 
             InGame.Instance.Player.Freeze();
             InGame.Instance.Player.ControllingCar = true;
+            InGame.Instance.Player.Animation.PlaySequence("ControlCar");
             InGame.Instance.CameraFocusEntity = this;
         }
 

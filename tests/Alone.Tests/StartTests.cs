@@ -94,6 +94,7 @@ namespace Alone.Tests
 
             Assert.Contains("Skip the credits?", game.Press(KeyCode.Escape));
             Assert.Equal("Game Over", game.Press(KeyCode.Return));
+            Assert.Equal("Game Over", game.Press(KeyCode.Escape));
         }
     }
 }
