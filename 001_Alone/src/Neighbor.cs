@@ -41,23 +41,14 @@ namespace Alone
         public override void RemovedFromGame()
         {
             base.RemovedFromGame();
-
-            if (engineSound != null)
-            {
-                engineSound.Stop();
-                engineSound = null;
-            }
+            StopEngine();
         }
 
         public override void Interact(RoomObject entity)
         {
             On = false;
             PlaySound("Click");
-            if (engineSound != null)
-            {
-                engineSound.Stop();
-                engineSound = null;
-            }
+            StopEngine();
         }
 
         public override void Update(float secondsElapsed)
@@ -67,6 +58,15 @@ namespace Alone
             if (engineSound != null)
             {
                 engineSound.SetVolume(Volume);
+            }
+        }
+
+        private void StopEngine()
+        {
+            if (engineSound != null)
+            {
+                engineSound.Stop();
+                engineSound = null;
             }
         }
     }
