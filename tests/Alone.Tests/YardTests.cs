@@ -23,9 +23,9 @@ namespace Alone.Tests
             Assert.Contains(game.World.Kittens, k => k.Room == hallway);
 
             KittyBed bed = game.Find<KittyBed>(hallway);
-            kitten.Room = hallway;
-            kitten.X = bed.X;
-            kitten.Y = bed.Y - kitten.Height;
+            // Added again after the bed and a pixel into it, so the bed sees it falling before its own update may jump.
+            kitten.Room.RemoveObject(kitten);
+            hallway.AddObject(kitten, bed.X - hallway.StartX, bed.Y + 1);
             kitten.DX = 0;
             kitten.DY = 1;
             game.Run(2);
