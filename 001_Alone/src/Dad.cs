@@ -651,10 +651,9 @@ namespace Alone
                             {
                                 var dx = target.MidX - MidX;
 
-                                // dx is negative for any target to the left, so a level target on
-                                // the left always decides, as does one under 40 * PixelScale to
-                                // the right or in the same room. The first match in Targets wins.
-                                if (dx < PixGame.PixelScale * 40 || Room == target.Room)
+                                // A level target under 40 * PixelScale away on either side, or
+                                // in the same room, decides. The first match in Targets wins.
+                                if (Math.Abs(dx) < PixGame.PixelScale * 40 || Room == target.Room)
                                 {
                                     jumpRight = dx > 0;
                                     break;

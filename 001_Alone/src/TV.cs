@@ -127,9 +127,16 @@ namespace Alone
             base.RemovedFromGame();
             if (tvSound != null)
             {
-                // The sound is paused rather than stopped, and channelSounds still holds it, so
-                // the channel can resume later.
-                tvSound.Pause();
+                // A channel sound is paused rather than stopped, and channelSounds still holds it,
+                // so the channel can resume later. Static is started fresh, so it is stopped.
+                if (Broken)
+                {
+                    tvSound.Stop();
+                }
+                else
+                {
+                    tvSound.Pause();
+                }
                 tvSound = null;
             }
         }
