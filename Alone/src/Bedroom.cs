@@ -12,7 +12,7 @@ namespace Alone
 		bool saidText = false;
 
 		public Bedroom()
-			: base("HouseFront", 0.0f, -29.0f * PixGame.PixelScale, "Bedroom")
+			: base("HouseFront", 0.0f, -Room.RoomHeight, "Bedroom")
 		{
 			Bed bed = new Bed();
 			bed.X = StartX + PixGame.PixelScale * 10;

@@ -11,7 +11,7 @@ namespace Alone
 		public BrotherBed BrotherBed { get; private set; }
 
 		public BedroomBrother()
-			: base("HouseBack", -Room.RoomWidth, -29.0f * PixGame.PixelScale, "BedroomBrother")
+			: base("HouseBack", -Room.RoomWidth, -Room.RoomHeight, "BedroomBrother")
 		{
 			SideWindow window = new SideWindow();
 			window.X = StartX - window.Width + PixGame.PixelScale * 3;

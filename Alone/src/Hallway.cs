@@ -10,7 +10,7 @@ namespace Alone
 		/// </summary>
 		bool awardedSmooth = false;
 		public Hallway()
-			: base("HouseFront", Room.RoomWidth, -29.0f * PixGame.PixelScale, "Hallway")
+			: base("HouseFront", Room.RoomWidth, -Room.RoomHeight, "Hallway")
 		{
 			KittyBed kittyBed = new KittyBed();
 			kittyBed.X = StartX + PixGame.PixelScale * 80;
