@@ -48,9 +48,8 @@ namespace Alone
         public override void AddedToGame()
         {
             base.AddedToGame();
-            // Appending at Count is the same as Add; the player joins the kitten's target list
-            // once it is in the game.
-            Kitten.Targets.Insert(Kitten.Targets.Count, this);
+            // The player joins the kitten's target list once it is in the game.
+            Kitten.Targets.Add(this);
         }
 
         public override void RemovedFromGame()
