@@ -177,8 +177,7 @@ namespace AdventureLib
                 }
                 if (state.ItemActionText != null)
                 {
-                    string text = "X: " + state.ItemActionText;
-                    game.Scene.DrawTextAbsolute(text, game.ScreenWidth / 2, y, 0, PixColor.White);
+                    game.Scene.DrawTextAbsolute("X: " + state.ItemActionText, game.ScreenWidth / 2, y, 0, PixColor.White);
                 }
             }
         }

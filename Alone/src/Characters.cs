@@ -453,7 +453,7 @@ namespace Alone
                         this.StartFindObject(((BedroomBrother)((InGame)this.Game).GetRoom("BedroomBrother")).BrotherBed, () =>
                             {
                                 ((BedroomBrother)((InGame)this.Game).GetRoom("BedroomBrother")).BrotherBed.Animation.PlaySequence("BrotherInBed");
-                                ((PixScene)Game.Scene).RemoveObject(this);
+                                Game.Scene.RemoveObject(this);
                                 InBed = true;
                             });
                     };
@@ -607,9 +607,8 @@ namespace Alone
                 // so how often they happen depends on frame rate.
                 if (PixGame.Random.Next() < 0.05f)
                 {
-                    foreach (AdventureLib.RoomObject item in Targets)
+                    foreach (AdventureLib.RoomObject target in Targets)
                     {
-                        var target = item;
                         if (target is Yarn)
                         {
                             if ((target as Yarn).Container == null)
@@ -639,9 +638,8 @@ namespace Alone
 
                         bool jumpRight = PixGame.Random.Next() < 0.5f;
 
-                        foreach (AdventureLib.RoomObject item in Targets)
+                        foreach (AdventureLib.RoomObject target in Targets)
                         {
-                            var target = item;
                             // Only targets whose bottom edge is within 2 * PixelScale of the
                             // kitten's count, so only those at the same floor level steer the
                             // jump.

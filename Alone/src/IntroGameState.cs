@@ -216,8 +216,8 @@ namespace Alone {
 
       // Initial rocking offset, from 0 up to 2 * PixelScale when Random.Next returns a value in
       // [0, 1).
-      currentY = (float)(PixelEngine.PixGameBase.Random.Next() *
-        PixelEngine.PixGame.PixelScale * 2);
+      currentY = PixelEngine.PixGameBase.Random.Next() *
+        PixelEngine.PixGame.PixelScale * 2;
 
       doBus = true;
 
@@ -270,8 +270,8 @@ namespace Alone {
         // About a 5% chance each frame to pick a new rocking target, so the bus lurches at uneven
         // intervals.
         if (PixelEngine.PixGameBase.Random.Next() < 0.05f) {
-          desiredY = (float)(PixelEngine.PixGameBase.Random.Next() *
-            PixelEngine.PixGame.PixelScale * 2);
+          desiredY = PixelEngine.PixGameBase.Random.Next() *
+            PixelEngine.PixGame.PixelScale * 2;
         }
 
         // Eases 4% of the way to the target each frame, so the camera drifts rather than jumps.

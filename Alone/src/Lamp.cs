@@ -20,7 +20,7 @@ namespace Alone
                 // just changes the lamp's own frame.
                 if (Room is AtticRight)
                 {
-                    ((Room as AtticRight)).SwitchLight(on);
+                    (Room as AtticRight).SwitchLight(on);
                 }
 
                 IsLit = !on;

@@ -129,8 +129,7 @@ namespace PixelEngine
                     frameSeconds = 0;
                     if (previous != null)
                     {
-                        PixSequence back = previous;
-                        Start(back, 0);
+                        Start(previous, 0);
                         previous = null;
                     }
                     return;
