@@ -8,7 +8,7 @@ namespace Alone
 		/// <summary>
 		/// Keeps the achievement to one award per room instance.
 		/// </summary>
-		bool awardedSmooth = false;
+		bool awardedMusicOff = false;
 		public Hallway()
 			: base("HouseFront", Room.RoomWidth, -Room.RoomHeight, "Hallway")
 		{
@@ -38,7 +38,7 @@ namespace Alone
 			base.Update(secondsElapsed);
 
 			// check for music off achievement
-			if (InGame.Instance.Player.Room == this && !awardedSmooth && PhoneDock.Instance.Docked
+			if (InGame.Instance.Player.Room == this && !awardedMusicOff && PhoneDock.Instance.Docked
 				&& PhoneDock.Instance.MusicOn == false)
 			{
 				// With no achievement interface the flag stays false, so the check repeats every
@@ -46,7 +46,7 @@ namespace Alone
 				if (AppStore.AchievementInterface != null)
 				{
 					AppStore.AchievementInterface.AwardAchievement("MusicOff");
-					awardedSmooth = true;
+					awardedMusicOff = true;
 				}
 			}
 		}

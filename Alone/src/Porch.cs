@@ -16,13 +16,13 @@ namespace Alone
 
         public Porch() : base("HouseBack", 0, 0, "Porch")
         {
-            Fence fence2 = new Fence("PorchFence", 19);
-            fence2.Depth = 0.01f;
-            AddObject(fence2, 0, EndY);
+            Fence porchFence = new Fence("PorchFence", 19);
+            porchFence.Depth = 0.01f;
+            AddObject(porchFence, 0, EndY);
 
-            Fence fence4 = new Fence("FrontFence", 19);
+            Fence frontFence = new Fence("FrontFence", 19);
             // One scaled pixel in from the right edge so this fence meets the next room's fence.
-            AddObject(fence4, RoomWidth - PixGame.PixelScale, EndY);
+            AddObject(frontFence, RoomWidth - PixGame.PixelScale, EndY);
 
             OutsideWindow window = new OutsideWindow();
             window.X = EndX - window.Width - PixGame.PixelScale * 15;
@@ -77,13 +77,13 @@ namespace Alone
             GarageDoor.Y = FloorFront - GarageDoor.Height;
             AddObject(GarageDoor);
 
-            WallSwitch switch2 = new WallSwitch();
-            switch2.ActionString = "Use Door Control";
+            WallSwitch doorSwitch = new WallSwitch();
+            doorSwitch.ActionString = "Use Door Control";
             // Clicking the switch plays the click sound and flips the door open or closed.
-            switch2.SwitchAction = () => { GarageDoor.PlaySound("Click"); GarageDoor.Toggle(); };
-            switch2.X = StartX + PixGame.PixelScale * 55;
-            switch2.Y = FloorBack - PixGame.PixelScale * 10;
-            AddObject(switch2);
+            doorSwitch.SwitchAction = ToggleDoor;
+            doorSwitch.X = StartX + PixGame.PixelScale * 55;
+            doorSwitch.Y = FloorBack - PixGame.PixelScale * 10;
+            AddObject(doorSwitch);
 
             Shelves shelves = new Shelves();
             shelves.X = StartX + PixGame.PixelScale * (55 + 7);
@@ -210,15 +210,15 @@ namespace Alone
         /// </summary>
         public BackerYardFront() : base("HouseFront", (RoomWidth * 3) + PixGame.PixelScale * 57, 0f, "FrontYard")
         {
-            Fence fence3 = new Fence("FrontFence", 11);
-            fence3.Depth = 0.91f;
-            fence3.DrawStart = false;
-            fence3.DrawEnd = false;
+            Fence fence = new Fence("FrontFence", 11);
+            fence.Depth = 0.91f;
+            fence.DrawStart = false;
+            fence.DrawEnd = false;
 
             SimpleObject blockade = new SimpleObject("FrontFenceEndBlocked");
             blockade.Depth = 0.91f;
             AddObject(blockade, PixGame.PixelScale*66, FloorFront);
-            AddObject(fence3, 0, FloorBack);
+            AddObject(fence, 0, FloorBack);
         }
     }
 

@@ -208,9 +208,9 @@ namespace Alone
                 PlaySound("Click");
             }
         }
-        public override void Update(float secondElapsed)
+        public override void Update(float secondsElapsed)
         {
-            base.Update(secondElapsed);
+            base.Update(secondsElapsed);
             if (tvSound != null)
             {
                 // Reapplied every frame so the TV sound follows changes to Volume.
